@@ -93,28 +93,28 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         /// <summary>
         /// Stored as strings because the attribute lookups below match by tag text.
         /// </summary>
-        private readonly string measurementEnabledTag = AttributeTag.MeasurementEnabled.ToString();
+        private readonly string measurementEnabledTag = AttributeTag.OFDMModAccMeasurementEnabled.ToString();
         private IDriverAttribute measurementEnabledAttribute;
         private IEnumerable<ITrace> defaultVisibleTraces;
 
         /// <summary>
-        /// EVM average mean is the single primary result shown for this measurement.
+        /// Composite RMS EVM mean is the single primary result shown for this measurement.
         /// </summary>
-        private readonly IEnumerable<string> primaryResultsTags = new List<string>() { AttributeTag.OFDMModAccEvmAverageMean.ToString() };
+        private readonly IEnumerable<string> primaryResultsTags = new List<string>() { AttributeTag.OFDMModAccCompositeRmsEvmMean.ToString() };
         private IEnumerable<IDriverAttribute> primaryResultsAttributes;
 
         private IEnumerable<IDriverAttribute> results;
-        private readonly string ppduTypeResultAttributeTag = AttributeTag.OFDMModAccPpduTypeResult.ToString();
+        private readonly string ppduTypeResultAttributeTag = AttributeTag.OFDMModAccPpduType.ToString();
         private IDriverAttribute ppduTypeResultAttribute;
 
-        private readonly string numberOfUsersResultAttributeTag = AttributeTag.OFDMModAccNumberOfUsersResult.ToString();
+        private readonly string numberOfUsersResultAttributeTag = AttributeTag.OFDMModAccNumberOfUsers.ToString();
         private IDriverAttribute numberOfUsersResultAttribute;
 
         /// <summary>
-        /// The computed tracking frequency collection has result-dependent item counts, so it is
-        /// re-queried after every acquisition.
+        /// The user result collection has a result-dependent item count, the number of users, so
+        /// it is re-queried after every acquisition.
         /// </summary>
-        private readonly IEnumerable<string> resultBasedCheckStateCollectionIndexTags = new List<string>() { AttributeTag.OFDMModAccComputedTrackingFrequencyCollection.ToString() };
+        private readonly IEnumerable<string> resultBasedCheckStateCollectionIndexTags = new List<string>() { AttributeTag.OFDMModAccUserIndex.ToString() };
         private IEnumerable<IRepeatedAttributesCollection> resultBasedCheckStateCollectionIndexAttributes;
         #endregion
 

@@ -36,7 +36,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 					"WLANResult",
 					0
 				}
-			}, isCoercible: true, isSetableAfterCommit: true, "Number of Users", AttributeTag.OFDMModAccUserNumber.ToString(), UserMeasurementFolder, stateChecker, 0L, new DefaultMetricUnitsChecker(Units.None), new global::NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Range(0L, 2147483647L), true), AttributeFactory.CreateEnumAttribute(AttributeAccess.Read, UpdateBehavior.ConfigureListDependent, 0, new Dictionary<string, int> { 
+			}, isCoercible: true, isSetableAfterCommit: true, "Number of Users", AttributeTag.OFDMModAccNumberOfUsers.ToString(), UserMeasurementFolder, stateChecker, 0L, new DefaultMetricUnitsChecker(Units.None), new global::NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Range(0L, 2147483647L), true), AttributeFactory.CreateEnumAttribute(AttributeAccess.Read, UpdateBehavior.ConfigureListDependent, 0, new Dictionary<string, int> { 
 			{
 				"WLANSignal",
 				0
@@ -48,7 +48,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 					"WLANSignal",
 					0
 				}
-			}, isCoercible: true, isSetableAfterCommit: true, "Power Number of Custom Gates", AttributeTag.OFDMModAccGateNumber.ToString(), GateMeasurementFolder, stateChecker, 0L, new DefaultMetricUnitsChecker(Units.None), new global::NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Range(0L, 100L), true), AttributeFactory.CreateEnumAttribute(AttributeAccess.Read, UpdateBehavior.ConfigureListDependent, 0, new Dictionary<string, int> { 
+			}, isCoercible: true, isSetableAfterCommit: true, "Power Number of Custom Gates", AttributeTag.OFDMModAccNumberOfCustomGates.ToString(), GateMeasurementFolder, stateChecker, 0L, new DefaultMetricUnitsChecker(Units.None), new global::NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Range(0L, 100L), true), AttributeFactory.CreateEnumAttribute(AttributeAccess.Read, UpdateBehavior.ConfigureListDependent, 0, new Dictionary<string, int> { 
 			{
 				"WLANSignal",
 				0
@@ -85,12 +85,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 		{
 			MeasurementResultStateChecker stateChecker = new MeasurementResultStateChecker(MeasurementEnabledTag);
 			// Gate fields are shown only when the measurement is enabled and
-			// OFDMModAccPowerEnabled is true, so gate rows stay hidden while power results are off
+			// OFDMModAccPowerMeasurementEnabled is true, so gate rows stay hidden while power results are off
 			// even if the gate count is nonzero.
 			VisibilityStateChecker visibilityStateChecker = new VisibilityStateChecker(new List<IStateChecker>
 			{
 				stateChecker,
-				new AutoAttributeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPowerEnabled.ToString(), true)
+				new AutoAttributeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPowerMeasurementEnabled.ToString(), true)
 			});
 			List<IDriverAttribute> list = new List<IDriverAttribute>();
 			// Double results default to NaN, so a gate that has not been measured shows no number
@@ -155,46 +155,47 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 
 		/// <summary>
 		/// Builds one user's fields, where three visibility rules apply: EVM and MCS depend only on
-		/// the Wlanmode check, resource unit fields also need an ax standard, and the stream count
-		/// also allows 80211ay.
+		/// the PPDU type check, resource unit fields also need a multi-user standard, and the stream
+		/// count also allows 802.11ac.
 		/// </summary>
 		private static List<IDriverAttribute> CreateUserResults(int index)
 		{
 			MeasurementResultStateChecker stateChecker = new MeasurementResultStateChecker(MeasurementEnabledTag);
-			// The stream count is shown only when the measurement is enabled, the standard is
-			// 80211ay, 80211axMU or 80211ax, and the Wlanmode check passes; the Ht_ml check marks
-			// the field Advanced rather than adding another standard.
+			// The stream count is shown only when the measurement is enabled and the standard is
+			// 802.11ac, 802.11be or 802.11ax; the PPDU type check marks the field Advanced for HT
+			// mixed packets rather than hiding it.
 			VisibilityStateChecker spaceTimeStreamsVisibility = new VisibilityStateChecker(new List<IStateChecker>
 			{
 				stateChecker,
 				new StandardBasedVisibilityStateChecker(new List<StandardEnum>
 				{
-					StandardEnum.Standard80211ay,
-					StandardEnum.Standard80211axMU,
-					StandardEnum.Standard80211ax
+					StandardEnum.Standard802_11ac,
+					StandardEnum.Standard802_11be,
+					StandardEnum.Standard802_11ax
 				}),
-				new PPDUTypeBasedVisibilityStateChecker(AttributeTag.Wlanmode.ToString(), new List<PPDUTypeEnum> { PPDUTypeEnum.Ht_ml }, Visibility.Advanced)
+				new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum> { PPDUTypeEnum.Mixed }, Visibility.Advanced)
 			});
-			// Resource unit offset and size are limited to the two ax standards; unlike the stream
-			// count, 80211ay is left out, so changing one list does not change the other.
+			// Resource unit offset and size are limited to the multi-user standards 802.11be and
+			// 802.11ax; unlike the stream count, 802.11ac is left out, so changing one list does
+			// not change the other.
 			VisibilityStateChecker resourceUnitVisibility = new VisibilityStateChecker(new List<IStateChecker>
 			{
 				stateChecker,
 				new StandardBasedVisibilityStateChecker(new List<StandardEnum>
 				{
-					StandardEnum.Standard80211axMU,
-					StandardEnum.Standard80211ax
+					StandardEnum.Standard802_11be,
+					StandardEnum.Standard802_11ax
 				}),
-				new PPDUTypeBasedVisibilityStateChecker(AttributeTag.Wlanmode.ToString(), new List<PPDUTypeEnum> { PPDUTypeEnum.Ht_ml }, Visibility.Advanced)
+				new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum> { PPDUTypeEnum.Mixed }, Visibility.Advanced)
 			});
 			VisibilityStateChecker ppduTypeVisibility = new VisibilityStateChecker(new List<IStateChecker>
 			{
 				stateChecker,
-				new PPDUTypeBasedVisibilityStateChecker(AttributeTag.Wlanmode.ToString(), new List<PPDUTypeEnum> { PPDUTypeEnum.Ht_ml }, Visibility.Advanced)
+				new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum> { PPDUTypeEnum.Mixed }, Visibility.Advanced)
 			});
 			List<IDriverAttribute> list = new List<IDriverAttribute>();
 			// Every EVM field reads stream result 0 only, so one value per user is shown whatever
-			// the stream count; its units follow the Powerunit attribute through EVMUnitsChecker.
+			// the stream count; its units follow the OFDMModAccEvmUnit attribute through EVMUnitsChecker.
 			list.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.Read, UpdateBehavior.UpdatingAttribute, 10502263, new Dictionary<string, int>
 			{
 				{
@@ -213,7 +214,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 					"OFDMModAccStreamResult",
 					0
 				}
-			}, isCoercible: true, isSetableAfterCommit: true, "RMS EVM Mean", AttributeTag.OFDMModAccUserRmsEvmMean.ToString(), UserMeasurementFolder, ppduTypeVisibility, double.NaN, new EVMUnitsChecker(AttributeTag.Powerunit.ToString()), new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), 2, DoubleFormattingMode.PercentDefinedToDecimals, isSetableAfterConfigureList: true));
+			}, isCoercible: true, isSetableAfterCommit: true, "RMS EVM Mean", AttributeTag.OFDMModAccUserRmsEvmMean.ToString(), UserMeasurementFolder, ppduTypeVisibility, double.NaN, new EVMUnitsChecker(AttributeTag.OFDMModAccEvmUnit.ToString()), new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), 2, DoubleFormattingMode.PercentDefinedToDecimals, isSetableAfterConfigureList: true));
 			list.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.Read, UpdateBehavior.UpdatingAttribute, 10502264, new Dictionary<string, int>
 			{
 				{
@@ -232,7 +233,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 					"OFDMModAccStreamResult",
 					0
 				}
-			}, isCoercible: true, isSetableAfterCommit: true, "Data RMS EVM Mean", AttributeTag.OFDMModAccUserDataRmsEvmMean.ToString(), UserMeasurementFolder, ppduTypeVisibility, double.NaN, new EVMUnitsChecker(AttributeTag.Powerunit.ToString()), new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), 2, DoubleFormattingMode.PercentDefinedToDecimals, isSetableAfterConfigureList: true));
+			}, isCoercible: true, isSetableAfterCommit: true, "Data RMS EVM Mean", AttributeTag.OFDMModAccUserDataRmsEvmMean.ToString(), UserMeasurementFolder, ppduTypeVisibility, double.NaN, new EVMUnitsChecker(AttributeTag.OFDMModAccEvmUnit.ToString()), new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), 2, DoubleFormattingMode.PercentDefinedToDecimals, isSetableAfterConfigureList: true));
 			list.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.Read, UpdateBehavior.UpdatingAttribute, 10502265, new Dictionary<string, int>
 			{
 				{
@@ -251,7 +252,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 					"OFDMModAccStreamResult",
 					0
 				}
-			}, isCoercible: true, isSetableAfterCommit: true, "Pilot RMS EVM Mean", AttributeTag.OFDMModAccUserPilotRmsEvmMean.ToString(), UserMeasurementFolder, ppduTypeVisibility, double.NaN, new EVMUnitsChecker(AttributeTag.Powerunit.ToString()), new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), 2, DoubleFormattingMode.PercentDefinedToDecimals, isSetableAfterConfigureList: true));
+			}, isCoercible: true, isSetableAfterCommit: true, "Pilot RMS EVM Mean", AttributeTag.OFDMModAccUserPilotRmsEvmMean.ToString(), UserMeasurementFolder, ppduTypeVisibility, double.NaN, new EVMUnitsChecker(AttributeTag.OFDMModAccEvmUnit.ToString()), new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), 2, DoubleFormattingMode.PercentDefinedToDecimals, isSetableAfterConfigureList: true));
 			// Integer results default to 0, so an unmeasured user cannot be told apart from a real
 			// zero offset, size or MCS index.
 			list.Add(AttributeFactory.CreateIntegerAttribute(AttributeAccess.Read, UpdateBehavior.UpdatingAttribute, 10502196, new Dictionary<string, int>

@@ -3,7 +3,6 @@ using System.Linq;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Internal;
 using NationalInstruments.InstrumentFramework.RFmx.Wlan.Resources;
-using NationalInstruments.InstrumentFramework.Private;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal 
 {
@@ -14,36 +13,30 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
     internal class MeasurementResultsFormatter : BaseMeasurementResultsFormatter
     {
         /// <summary>
-        /// Results shown under the EVM label, listed in display order; the EVM window settings, the
-        /// unit and the tracking types appear here alongside the measured values.
+        /// Results shown under the EVM label, listed in display order; the EVM unit setting appears
+        /// here alongside the measured values.
         /// </summary>
         private static readonly AttributeTag[] EVMAttributeTags = new AttributeTag[] {
-            WlanOfdmModAccAttributes.RMSEVMMean,
-            WlanOfdmModAccAttributes.PeakEVMMaximum,
-            WlanOfdmModAccAttributes.EVMWindowEndingOffset,
-            WlanOfdmModAccAttributes.EVMWindowStartingOffset,
-            WlanOfdmModAccAttributes.EVMWindowLength,
-            WlanOfdmModAccAttributes.EVMWindowAnchor,
-            WlanOfdmModAccAttributes.EVMUnit,
-            WlanOfdmModAccAttributes.TrackingType1InChannelFlatness,
-            WlanOfdmModAccAttributes.TrackingType2,
-            WlanOfdmModAccAttributes.TrackingType3,
+            AttributeTag.OFDMModAccCompositeRmsEvmMean,
+            AttributeTag.OFDMModAccCompositeDataRmsEvmMean,
+            AttributeTag.OFDMModAccCompositePilotRmsEvmMean,
+            AttributeTag.OFDMModAccEvmUnit,
         };
         
         private static readonly AttributeTag[] SpectralFlatnessAttributeTags = new AttributeTag[] {
-            WlanOfdmModAccAttributes.SpectralFlatnessMean,
-            WlanOfdmModAccAttributes.SpectralFlatnessMaximum
+            AttributeTag.OFDMModAccMargin,
+            AttributeTag.OFDMModAccMarginSubcarrierIndex
         };
         
         private static readonly AttributeTag[] UnusedToneErrorAttributeTags = new AttributeTag[] {
-            WlanOfdmModAccAttributes.UnusedToneErrorMean,
-            WlanOfdmModAccAttributes.UnusedToneErrorMaximum
+            AttributeTag.OFDMModAccUnusedToneErrorMargin,
+            AttributeTag.OFDMModAccUnusedToneErrorMarginRuIndex
         };
         
         private static readonly AttributeTag[] ImpairmentsAttributeTags = new AttributeTag[] {
-            WlanOfdmModAccAttributes.CarrierFrequencyErrorMean,
-            WlanOfdmModAccAttributes.SymbolClockErrorMean,
-            WlanOfdmModAccAttributes.IQOriginOffsetMean
+            AttributeTag.OFDMModAccFrequencyErrorMean,
+            AttributeTag.OFDMModAccSymbolClockErrorMean,
+            AttributeTag.OFDMModAccIqOriginOffsetMean
         };
         
         /// <summary>
@@ -51,20 +44,20 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         /// the group.
         /// </summary>
         private static readonly AttributeTag[] PPDUInfoAttributeTags = new AttributeTag[] {
-            WlanOfdmModAccAttributes.Standard,
-            WlanOfdmModAccAttributes.HESupplementalPPDUMode,
-            WlanOfdmModAccAttributes.HESUBPSK,
-            WlanOfdmModAccAttributes.TBResourceUnitPowerLevel
+            AttributeTag.Standard,
+            AttributeTag.OFDMModAccPpduType,
+            AttributeTag.OFDMModAccMcsIndex,
+            AttributeTag.OFDMModAccGuardIntervalType
         };
         
         /// <summary>
-        /// Burst power results for the data portion, ramp-up and ramp-down.
+        /// Power results of the data portion and of the whole PPDU.
         /// </summary>
         private static readonly AttributeTag[] PowerAttributeTags = new AttributeTag[] {
-            WlanOfdmModAccAttributes.DataBurstPowerAverageMean,
-            WlanOfdmModAccAttributes.RampUpBurstAveragePowerMean,
-            WlanOfdmModAccAttributes.RampDownBurstAveragePowerMean,
-            WlanOfdmModAccAttributes.DataBurstPeakPowerMaximum
+            AttributeTag.OFDMModAccDataAveragePowerMean,
+            AttributeTag.OFDMModAccPpduAveragePowerMean,
+            AttributeTag.OFDMModAccPpduPeakPowerMax,
+            AttributeTag.OFDMModAccDataPeakPowerMax
         };
 
         public MeasurementResultsFormatter()

@@ -486,8 +486,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 
         /// <summary>
         /// Per-user traces appear only when every checker passes: trace enabled, the standard is
-        /// 802.11ac or 802.11ax, and the PPDU type check, which is given the 802.11ac PPDU type
-        /// with Visibility.Hide. Adding a multi-user standard means changing this list, not the
+        /// 802.11ac or 802.11ax, and the PPDU type check, which hides them for single-user (SU)
+        /// packets. Adding a multi-user standard means changing this list, not the
         /// per-user instance builders.
         /// </summary>
         private static IStateChecker MeasurementTraceStateCheckerForAcMuAndAxMu()
@@ -497,7 +497,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             stateCheckers.Add(new StandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11ac, StandardEnum.Standard802_11ax }));
             // The PPDU type is read from the attribute with tag 195, so that attribute must exist
             // in the mode for this checker to resolve.
-            stateCheckers.Add(new PPDUTypeBasedVisibilityStateChecker(((AttributeTag)195).ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.Eighty11Ac }, Visibility.Hide));
+            stateCheckers.Add(new PPDUTypeBasedVisibilityStateChecker(((AttributeTag)195).ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.SU }, Visibility.Hidden));
             return new VisibilityStateChecker(stateCheckers);
         }
     }

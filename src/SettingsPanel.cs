@@ -91,8 +91,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         /// </summary>
         private static readonly string[] PowerMeasurementConfigTags =
         {
-            (AttributeTag.CarrierFrequencyOffsetCorrectionEnabled.ToString()),
-            (AttributeTag.CarrierFrequencyOffsetCorrectionAutoMode.ToString())
+            (AttributeTag.OFDMModAccGateStartTime.ToString()),
+            (AttributeTag.OFDMModAccGateStopTime.ToString())
         };
 
         private static readonly AttributeTag[] Tier2IQImpairmentsConfigTags = new AttributeTag[]
@@ -111,7 +111,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 
         private static readonly AttributeTag[] Tier2NoiseCompensationConfigTags = new AttributeTag[]
         {
-            AttributeTag.NoiseCompensationEnabled,
+            AttributeTag.OFDMModAccNoiseCompensationEnabled,
             AttributeTag.MergeThresholdCount,
             AttributeTag.UsePointNoiseCalibration
         };
@@ -240,16 +240,16 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         }
 
         /// <summary>
-        /// The power group has the enable flag, then the average count built from the repeated
-        /// attribute collection together with the frequency offset correction tags.
+        /// The power group has the enable flag, then the custom gates built from the repeated
+        /// attribute collection: their count, then each gate's start and stop times.
         /// </summary>
         private IEnumerable<IViewModelAttribute> CreateTier2PowerMeasurementGroup(ITierTwoSettingsPanelBuilder tierTwoSettingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary)
         {
             var powerMeasurementLevelConfigViewModelAttributes = new List<IViewModelAttribute>();
-            powerMeasurementLevelConfigViewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags(new string[] { AttributeTag.PowerMeasurementEnabled.ToString() }, attributeDictionary));
-            // The average count is taken from attributeCollectionDictionary, not
+            powerMeasurementLevelConfigViewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags(new string[] { AttributeTag.OFDMModAccPowerMeasurementEnabled.ToString() }, attributeDictionary));
+            // The custom gate count is taken from attributeCollectionDictionary, not
             // attributeDictionary, because it is a repeated attribute.
-            powerMeasurementLevelConfigViewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromCollection(AttributeTag.PowerMeasurementAverageCount.ToString(),  attributeCollectionDictionary, PowerMeasurementConfigTags));
+            powerMeasurementLevelConfigViewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromCollection(AttributeTag.OFDMModAccNumberOfCustomGates.ToString(),  attributeCollectionDictionary, PowerMeasurementConfigTags));
 
             return tierTwoSettingsPanelBuilder.CreateGroupWithAttributes(PowerGroupLabel, powerMeasurementLevelConfigViewModelAttributes);
         }
