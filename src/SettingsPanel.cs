@@ -165,6 +165,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 
         public IEnumerable<IViewModelAttribute> CreateTier1ViewModelAttributes(ITierOneSettingsPanelBuilder tierOneSettingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary)
         {
+            // Tier one shows the reference waveform action too, so it gets its file dialog here.
+            InitializeReferenceWaveformCustomVisualStrategy(tierOneSettingsPanelBuilder, attributeDictionary);
             // Converts each row of tags to strings, keeping the row layout for the builder.
             return tierOneSettingsPanelBuilder.CreateViewModelAttributesFromTags(Tier1Tags.Select(row => row.Select(column => column.ToString())), attributeDictionary);
         }

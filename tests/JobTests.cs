@@ -85,6 +85,10 @@ namespace Tests
         [Fact]
         public void LoadingAReferenceWaveformSetsThePathAndSwitchesTheEvmReference()
         {
+            host.ChosenFile = "tier-one.tdms";
+            host.Tier1();
+            host.Execute("ReferenceWaveformFilePath");
+            Assert.Equal("tier-one.tdms", host.Attribute("ReferenceWaveformFilePath").ValueText);
             host.ChosenFile = "reference.tdms";
             host.Tier2().CreateViewModelAttributes();
             host.Execute("ReferenceWaveformFilePath");
