@@ -16,8 +16,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         /// Tags are turned into strings once. The same two strings drive both the availability list
         /// and MeasurementTraceStateChecker, so they must stay in step.
         /// </summary>
-        private static readonly string MeasurementTraceEnabledTag = ((AttributeTag)109).ToString();
-        private static readonly string MeasurementEnabledTag = ((AttributeTag)132).ToString();
+        private static readonly string MeasurementTraceEnabledTag = AttributeTag.OFDMModAccAllTracesEnabled.ToString();
+        private static readonly string MeasurementEnabledTag = AttributeTag.OFDMModAccMeasurementEnabled.ToString();
         /// <summary>
         /// Shared selector path used by every chain-level trace: signal 0 and result 0. Being one
         /// static dictionary, a mutation anywhere would change the selector of every trace built
@@ -34,11 +34,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         public static IEnumerable<ITrace> CreateMeasurementTraces(IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IRepeatedAttributesCollection> modeRepeatedAttributesCollections, IMarkerCollection modeMarkerCollection)
         {
             List<ITrace> traces = new List<ITrace>();
-            // Despite its name, this combined checker is used only by the I/Q gain imbalance and
-            // quadrature error per-subcarrier traces, not the preamble frequency error trace,
-            // which uses the plain trace checker. It adds the per-subcarrier I/Q impairments
-            // condition to the trace-enabled condition.
-            VisibilityStateChecker stateCheckerForPreambleFrequencyError = new VisibilityStateChecker(new List<IStateChecker>() { MeasurementTraceStateChecker(), new IQImpairmentsPerSubCarrierStateChecker() });
+            // Used by the I/Q gain imbalance and quadrature error per-subcarrier traces. It adds the
+            // per-subcarrier I/Q impairments condition to the trace-enabled condition.
+            VisibilityStateChecker iqImpairmentsPerSubcarrierStateChecker = new VisibilityStateChecker(new List<IStateChecker>() { MeasurementTraceStateChecker(), new IQImpairmentsPerSubCarrierStateChecker() });
 
             // The constellation attribute is given an empty grouping, so it is not placed in the
             // user folder.
@@ -46,7 +44,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 CreateDataAndPilotConstellationTraceAttribute(
                 SelectorString,
                 Strings.ConstellationTraceLabel,
-                ((AttributeTag)271).ToString(),
+                AttributeTag.OFDMModAccConstellationTrace.ToString(),
                 string.Empty,
                 MeasurementTraceStateChecker(),
                 StaticModeOperations.FetchOFDMModAccConstellationTrace),
@@ -57,7 +55,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateModAccTrace(
                 CreateAnalogWaveformAttribute(
                 Strings.ChainRmsEvmPerSubcarrierMeanTraceLabel,
-                ((AttributeTag)265).ToString(),
+                AttributeTag.OFDMModAccChainRmsEvmPerSubcarrierMeanTrace.ToString(),
                 MeasurementTraceStateChecker(),
                 StaticModeOperations.FetchOFDMModAccChainRmsEvmPerSubcarrierMeanTrace,
                 EVMUnitsChecker()),
@@ -70,7 +68,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateModAccTrace(
                 CreateAnalogWaveformAttribute(
                 Strings.ChainRmsEvmPerSymbolMeanTraceLabel,
-                ((AttributeTag)266).ToString(),
+                AttributeTag.OFDMModAccChainRmsEvmPerSymbolMeanTrace.ToString(),
                 MeasurementTraceStateChecker(),
                 StaticModeOperations.FetchOFDMModAccChainRmsEvmPerSymbolMeanTrace,
                 EVMUnitsChecker()),
@@ -83,7 +81,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateModAccTrace(
                 CreateAnalogWaveformAttribute(
                 Strings.ChainDataRmsEvmPerSymbolMeanTraceLabel,
-                ((AttributeTag)263).ToString(),
+                AttributeTag.OFDMModAccChainDataRmsEvmPerSymbolMeanTrace.ToString(),
                 MeasurementTraceStateChecker(),
                 StaticModeOperations.FetchOFDMModAccChainDataRmsEvmPerSymbolMeanTrace,
                 EVMUnitsChecker()),
@@ -96,7 +94,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateModAccTrace(
                 CreateAnalogWaveformAttribute(
                 Strings.ChainPilotRmsEvmPerSymbolMeanTraceLabel,
-                ((AttributeTag)264).ToString(),
+                AttributeTag.OFDMModAccChainPilotRmsEvmPerSymbolMeanTrace.ToString(),
                 MeasurementTraceStateChecker(),
                 StaticModeOperations.FetchOFDMModAccChainPilotRmsEvmPerSymbolMeanTrace,
                 EVMUnitsChecker()),
@@ -151,7 +149,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateSpectralFlatnessMeanTrace(
                 CreateAnalogWaveformArrayAttribute(
                 Strings.SpectralFlatnessMeanTraceLabel,
-                ((AttributeTag)277).ToString(),
+                AttributeTag.OFDMModAccSpectralFlatnessMeanTrace.ToString(),
                 MeasurementTraceStateChecker(),
                 new SingleElementSelectorStringsBuilder(SelectorString),
                 StaticModeOperations.FetchOFDMModAccSpectralFlatnessMeanTrace,
@@ -168,7 +166,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateModAccTrace(
                 CreateAnalogWaveformAttribute(
                 Strings.CommonPilotErrorMagnitudeTraceLabel,
-                ((AttributeTag)269).ToString(),
+                AttributeTag.OFDMModAccCommonPilotErrorMagnitudeTrace.ToString(),
                 MeasurementTraceStateChecker(),
                 StaticModeOperations.FetchOFDMModAccCommonPilotErrorMagnitudeTrace,
                 DbUnitsChecker()),
@@ -181,7 +179,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateModAccTrace(
                 CreateAnalogWaveformAttribute(
                 Strings.CommonPilotErrorPhaseTraceLabel,
-                ((AttributeTag)270).ToString(),
+                AttributeTag.OFDMModAccCommonPilotErrorPhaseTrace.ToString(),
                 MeasurementTraceStateChecker(),
                 StaticModeOperations.FetchOFDMModAccCommonPilotErrorPhaseTrace,
                 PhaseUnitsChecker()),
@@ -196,7 +194,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateModAccFrequencyTrace(
                 CreateAnalogWaveformAttribute(
                 Strings.PreambleFrequencyErrorTraceLabel,
-                ((AttributeTag)276).ToString(),
+                AttributeTag.OFDMModAccPreambleFrequencyErrorTrace.ToString(),
                 MeasurementTraceStateChecker(),
                 StaticModeOperations.FetchOFDMModAccPreambleFrequencyErrorTrace,
                 FrequencyUnitsChecker()),
@@ -207,7 +205,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateModAccTrace(
                 CreateAnalogWaveformAttribute(
                 Strings.ChannelFrequencyResponseMeanMagnitudeTraceLabel,
-                ((AttributeTag)267).ToString(),
+                AttributeTag.OFDMModAccChannelFrequencyResponseMeanMagnitudeTrace.ToString(),
                 MeasurementTraceStateChecker(),
                 StaticModeOperations.FetchOFDMModAccChannelFrequencyResponseMeanMagnitudeTrace,
                 DbUnitsChecker()),
@@ -220,7 +218,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateModAccTrace(
                 CreateAnalogWaveformAttribute(
                 Strings.ChannelFrequencyResponseMeanPhaseTraceLabel,
-                ((AttributeTag)268).ToString(),
+                AttributeTag.OFDMModAccChannelFreqeuncyResponseMeanPhaseTrace.ToString(),
                 MeasurementTraceStateChecker(),
                 StaticModeOperations.FetchOFDMModAccChannelFrequencyResponseMeanPhaseTrace,
                 PhaseUnitsChecker()),
@@ -233,8 +231,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateModAccTrace(
                 CreateAnalogWaveformAttribute(
                 Strings.IQGainImbalancePerSubcarrierMeanTraceLabel,
-                ((AttributeTag)274).ToString(),
-                stateCheckerForPreambleFrequencyError,
+                AttributeTag.OFDMModAccIQGainImbalancePerSubcarrierMeanTrace.ToString(),
+                iqImpairmentsPerSubcarrierStateChecker,
                 StaticModeOperations.FetchOFDMModAccIQGainImbalancePerSubcarrierMeanTrace,
                 DbUnitsChecker()),
                 CreateAttributesDeterminingTraceAvailability(
@@ -246,8 +244,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateModAccTrace(
                 CreateAnalogWaveformAttribute(
                 Strings.IQQuadratureErrorPerSubcarrierMeanTraceLabel,
-                ((AttributeTag)275).ToString(),
-                stateCheckerForPreambleFrequencyError,
+                AttributeTag.OFDMModAccIQQuadratureErrorPerSubcarrierMeanTrace.ToString(),
+                iqImpairmentsPerSubcarrierStateChecker,
                 StaticModeOperations.FetchOFDMModAccIQQuadratureErrorPerSubcarrierMeanTrace,
                 PhaseUnitsChecker()),
                 CreateAttributesDeterminingTraceAvailability(
@@ -263,8 +261,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateUnusedToneErrorMeanTrace(
                 CreateAnalogWaveformArrayAttribute(
                 Strings.UnusedToneErrorMeanTraceLabel,
-                ((AttributeTag)278).ToString(),
-                MeasurementTraceforAxAndBeStateChecker(),
+                AttributeTag.OFDMModAccUnusedToneErrorMeanTrace.ToString(),
+                MeasurementTraceForAxAndBeStateChecker(),
                 new SingleElementSelectorStringsBuilder(SelectorString),
                 StaticModeOperations.FetchOFDMModAccUnusedToneErrorMeanTrace,
                 DbUnitsChecker(),
@@ -282,7 +280,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateEVMPointWaveformsTrace(
                 CreatePointWaveformArrayAttribute(
                 Strings.EVMSpectrumTraceLabel,
-                ((AttributeTag)272).ToString(),
+                AttributeTag.OFDMModAccSubcarrierChainEvmPerSymbolTrace.ToString(),
                 MeasurementTraceStateChecker(),
                 StaticModeOperations.FetchOFDMModAccSubcarrierChainEvmPerSymbolTrace),
                 SigAnStrings.Subcarrier,
@@ -291,7 +289,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             traces.Add(TraceFactory.CreateEVMPointWaveformsTrace(
                 CreatePointWaveformArrayAttribute(
                 Strings.EVMTimeTraceLabel,
-                ((AttributeTag)273).ToString(),
+                AttributeTag.OFDMModAccSymbolChainEvmPerSubcarrierTrace.ToString(),
                 MeasurementTraceStateChecker(),
                 StaticModeOperations.FetchOFDMModAccSymbolChainEvmPerSubcarrierTrace),
                 SigAnStrings.Symbol,
@@ -307,12 +305,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         /// </summary>
         private static IEnumerable<IDriverAttribute> CreateAttributesDeterminingTraceAvailability(IEnumerable<IDriverAttribute> modeAttributes)
         {
-            List<IDriverAttribute> attrs = new List<IDriverAttribute>() {
+            return new List<IDriverAttribute>() {
                 AttributeUtility.GetAttributeFromTag(modeAttributes, MeasurementEnabledTag),
                 AttributeUtility.GetAttributeFromTag(modeAttributes, MeasurementTraceEnabledTag),
             };
-
-            return attrs;
         }
 
         /// <summary>
@@ -334,7 +330,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 
         /// <summary>
         /// EVM units are fixed for point arrays. The base units are Unknown because the EVM checker
-        /// decides the displayed units from the attribute with tag 121.
+        /// decides the displayed units from the EVM unit attribute.
         /// </summary>
         private static IDriverAttribute CreatePointWaveformArrayAttribute(string label, string traceTag, IStateChecker stateChecker, AttributeFactory.FetchPointArrayDelegate fetchPointWaveformArrayDelegate)
         {
@@ -377,12 +373,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             // the class-wide SelectorString, so user selectors extend the same signal and result
             // path as the chain traces.
             IDriverAttribute numberOfUsers = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadOnly, UpdateBehavior.NotSettable, 10502197,
-                new Dictionary<string, int>() { { SignalSpecifier, 0 }, { ResultSpecifier, 0 } }, true, true, "Number of Users", ((AttributeTag)194).ToString(),
+                new Dictionary<string, int>() { { SignalSpecifier, 0 }, { ResultSpecifier, 0 } }, true, true, "Number of Users", AttributeTag.OFDMModAccNumberOfUsers.ToString(),
                 UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(), 1L, new DefaultMetricUnitsChecker(Units.Unknown), new Range(1L, int.MaxValue), true);
             return RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(numberOfUsers,
                 AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.ReadData, UpdateBehavior.OnlyInFreshAcquisition, 0,
                 new Dictionary<string, int>() { { SignalSpecifier, 0 }, { ResultSpecifier, 0 } }, false,
-                false, "User Index", ((AttributeTag)185).ToString(), UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(),
+                false, "User Index", AttributeTag.OFDMModAccUserIndex.ToString(), UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(),
                 new Dictionary<long, string>() { { 0, "0" } }, 0, true, false), createUserInstance);
         }
 
@@ -394,8 +390,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         private static IRepeatedAttributeGroup CreateUserConstellationTraceUserInstance(IRepeatedAttributesCollection parent, int index)
         {
             List<IDriverAttribute> driverAttributes = new List<IDriverAttribute>() {
-                CreateDataAndPilotConstellationTraceAttribute(AttributeUtility.AppendSelectorString(parent.IndexAttribute, UserSpecifier, index), Wlan.Resources.Strings.UserConstellationTraceLabel,
-                ((AttributeTag)279).ToString(), UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(), StaticModeOperations.FetchOFDMModAccUserConstellationTrace) };
+                CreateDataAndPilotConstellationTraceAttribute(AttributeUtility.AppendSelectorString(parent.IndexAttribute, UserSpecifier, index), Strings.UserConstellationTraceLabel,
+                AttributeTag.OFDMModAccUserConstellationTrace.ToString(), UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(), StaticModeOperations.FetchOFDMModAccUserConstellationTrace) };
 
             return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(driverAttributes, new List<IRepeatedAttributesCollection>());
         }
@@ -403,28 +399,28 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         private static IRepeatedAttributeGroup CreateUserStreamDataRmsEvmPerSymbolMeanTraceUserInstance(IRepeatedAttributesCollection parent, int index)
         {
             return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(CreateWaveformTraceAttributes(AttributeUtility.AppendSelectorString(parent.IndexAttribute, UserSpecifier, index),
-                Wlan.Resources.Strings.UserStreamDataRmsEvmPerSymbolMeanTraceLabel, ((AttributeTag)280).ToString(), UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(),
+                Strings.UserStreamDataRmsEvmPerSymbolMeanTraceLabel, AttributeTag.OFDMModAccUserStreamDataRmsEvmPerSymbolMeanTrace.ToString(), UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(),
                 StaticModeOperations.FetchOFDMModAccUserStreamDataRmsEvmPerSymbolMeanTrace, EVMUnitsChecker()), new List<IRepeatedAttributesCollection>());
         }
 
         private static IRepeatedAttributeGroup CreateUserStreamPilotRmsEvmPerSymbolMeanTraceUserInstance(IRepeatedAttributesCollection parent, int index)
         {
             return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(CreateWaveformTraceAttributes(AttributeUtility.AppendSelectorString(parent.IndexAttribute, UserSpecifier, index),
-                Wlan.Resources.Strings.UserStreamPilotRmsEvmPerSymbolMeanTraceLabel, ((AttributeTag)281).ToString(), UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(),
+                Strings.UserStreamPilotRmsEvmPerSymbolMeanTraceLabel, AttributeTag.OFDMModAccUserStreamPilotRmsEvmPerSymbolMeanTrace.ToString(), UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(),
                 StaticModeOperations.FetchOFDMModAccUserStreamPilotRmsEvmPerSymbolMeanTrace, EVMUnitsChecker()), new List<IRepeatedAttributesCollection>());
         }
 
         private static IRepeatedAttributeGroup CreateUserStreamRmsEvmPerSubcarrierMeanTraceUserInstance(IRepeatedAttributesCollection parent, int index)
         {
             return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(CreateWaveformTraceAttributes(AttributeUtility.AppendSelectorString(parent.IndexAttribute, UserSpecifier, index),
-                Wlan.Resources.Strings.UserStreamRmsEvmPerSubcarrierMeanTraceLabel, ((AttributeTag)282).ToString(), UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(),
+                Strings.UserStreamRmsEvmPerSubcarrierMeanTraceLabel, AttributeTag.OFDMModAccUserStreamRmsEvmPerSubcarrierMeanTrace.ToString(), UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(),
                 StaticModeOperations.FetchOFDMModAccUserStreamRmsEvmPerSubcarrierMeanTrace, EVMUnitsChecker()), new List<IRepeatedAttributesCollection>());
         }
 
         private static IRepeatedAttributeGroup CreateUserStreamRmsEvmPerSymbolMeanTraceUserInstance(IRepeatedAttributesCollection parent, int index)
         {
             return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(CreateWaveformTraceAttributes(AttributeUtility.AppendSelectorString(parent.IndexAttribute, UserSpecifier, index),
-                Wlan.Resources.Strings.UserStreamRmsEvmPerSymbolMeanTraceLabel, ((AttributeTag)283).ToString(), UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(),
+                Strings.UserStreamRmsEvmPerSymbolMeanTraceLabel, AttributeTag.OFDMModAccUserStreamRmsEvmPerSymbolMeanTrace.ToString(), UserFolder, MeasurementTraceStateCheckerForAcMuAndAxMu(),
                 StaticModeOperations.FetchOFDMModAccUserStreamRmsEvmPerSymbolMeanTrace, EVMUnitsChecker()), new List<IRepeatedAttributesCollection>());
         }
 
@@ -436,13 +432,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         private static List<IDriverAttribute> CreateWaveformTraceAttributes(IDictionary<string, int> selectorString, string label,
             string traceTag, string grouping, IStateChecker stateChecker, AttributeFactory.FetchAnalogWaveformDelegate fetchAnalogWaveformDelegate, IUnitsChecker unitsChecker)
         {
-            List<IDriverAttribute> attrs = new List<IDriverAttribute>();
-
-            IDriverAttribute fetchAnalogWaveform = AttributeFactory.CreateFloatWaveformAttribute(AttributeAccess.ReadOnly, UpdateBehavior.NotSettable, 0,
-                    selectorString, true, label, traceTag, grouping, stateChecker, fetchAnalogWaveformDelegate, unitsChecker, Units.Hertz, double.NaN);
-            attrs.Add(fetchAnalogWaveform);
-
-            return attrs;
+            return new List<IDriverAttribute>() {
+                AttributeFactory.CreateFloatWaveformAttribute(AttributeAccess.ReadOnly, UpdateBehavior.NotSettable, 0,
+                    selectorString, true, label, traceTag, grouping, stateChecker, fetchAnalogWaveformDelegate, unitsChecker, Units.Hertz, double.NaN) };
         }
 
         /// <summary>
@@ -451,7 +443,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         /// </summary>
         private static EVMUnitsChecker EVMUnitsChecker()
         {
-            return new EVMUnitsChecker(((AttributeTag)121).ToString());
+            return new EVMUnitsChecker(AttributeTag.OFDMModAccEvmUnit.ToString());
         }
 
         private static DefaultMetricUnitsChecker DbUnitsChecker()
@@ -477,7 +469,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         /// <summary>
         /// The combined checker shows the trace only when all of its inner checkers allow it.
         /// </summary>
-        private static IStateChecker MeasurementTraceforAxAndBeStateChecker()
+        private static IStateChecker MeasurementTraceForAxAndBeStateChecker()
         {
             return new VisibilityStateChecker(new List<IStateChecker>() { MeasurementTraceStateChecker(),
                 new StandardBasedVisibilityStateChecker(new List<StandardEnum>(){ StandardEnum.Standard802_11ax, StandardEnum.Standard802_11be }) });
@@ -495,9 +487,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             List<IStateChecker> stateCheckers = new List<IStateChecker>();
             stateCheckers.Add(MeasurementTraceStateChecker());
             stateCheckers.Add(new StandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11ac, StandardEnum.Standard802_11ax }));
-            // The PPDU type is read from the attribute with tag 195, so that attribute must exist
-            // in the mode for this checker to resolve.
-            stateCheckers.Add(new PPDUTypeBasedVisibilityStateChecker(((AttributeTag)195).ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.SU }, Visibility.Hidden));
+            // The PPDU type is read from the PPDU Type attribute, so that attribute must exist in
+            // the mode for this checker to resolve.
+            stateCheckers.Add(new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.SU }, Visibility.Hidden));
             return new VisibilityStateChecker(stateCheckers);
         }
     }
