@@ -36,33 +36,34 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             // Every result in this file depends on this checker, either directly or as the first
             // member of a composite. Hiding the measurement therefore hides all of them. One
             // instance is reused everywhere, so changing its tag affects every result at once.
-            var measurementeEnabledStateChecker = new MeasurementResultStateChecker(MeasurementEnabledTag);
+            var measurementEnabledStateChecker = new MeasurementResultStateChecker(MeasurementEnabledTag);
 
             // Used only by the Data and PPDU power pairs. It adds the power-measurement-enabled
             // attribute, expected to be true, as the second condition. It has no standard or
             // packet-type restriction, whereas each per-field power pair is limited to its own
             // standards.
-            var enabledVisibilityStateChecker = new VisibilityStateChecker(
+            var powerMeasurementEnabledVisibilityStateChecker = new VisibilityStateChecker(
                 new IStateChecker[] {
-                    measurementeEnabledStateChecker,
+                    measurementEnabledStateChecker,
                     new AutoAttributeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPowerMeasurementEnabled.ToString(), true) });
 
-            // Shared by both the average and the peak results of the VHT-SIG-A, VHT-SIG-B, VHT-STF
-            // and VHT-LTF fields, not only the averages. Its only standard is 802.11ac.
-            var avgPowerMeasurementResultVisibilityStateChecker = new VisibilityStateChecker(
+            // Shared by the average and the peak results of the VHT-SIG-A, VHT-SIG-B, VHT-STF and
+            // VHT-LTF fields. Its only standard is 802.11ac.
+            var vhtVisibilityStateChecker = new VisibilityStateChecker(
                 new IStateChecker[] {
-                    measurementeEnabledStateChecker,
+                    measurementEnabledStateChecker,
                     new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(
                         new List<StandardEnum>() { StandardEnum.Standard802_11ac} ) });
 
             // Gates the L-STF, L-LTF and L-SIG power pairs. It lists the same six standards as
-            // abgjnaehefefceVisibilityStateChecker, so 802.11be never shows legacy field powers.
+            // ofdmStandardsExceptBeVisibilityStateChecker, so 802.11be never shows legacy field
+            // powers.
             // The Greenfield entry with Visibility.Hidden removes these results for Greenfield
             // packets, which carry no legacy preamble fields.
             var legacyFieldsVisibilityStateChecker = new VisibilityStateChecker(
                 new IStateChecker[]
                 {
-                    measurementeEnabledStateChecker,
+                    measurementEnabledStateChecker,
                     new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(
                         new List<StandardEnum>() {
                             StandardEnum.Standard802_11ag,
@@ -79,10 +80,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             // Covers 802.11ax only. It is shared by the RL-SIG, HE-SIG-A, HE-STF, HE-LTF and PE
             // power pairs. HE-SIG-B builds its own composite because it also needs an MU
             // packet-type condition.
-            var peVisibilityStateChecker = new VisibilityStateChecker(
+            var heVisibilityStateChecker = new VisibilityStateChecker(
                 new IStateChecker[]
                 {
-                    measurementeEnabledStateChecker,
+                    measurementEnabledStateChecker,
                     new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(
                         new List<StandardEnum>() { StandardEnum.Standard802_11ax })
                 });
@@ -93,7 +94,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             var htVisibilityStateChecker = new VisibilityStateChecker(
                 new IStateChecker[]
                 {
-                    measurementeEnabledStateChecker,
+                    measurementEnabledStateChecker,
                     new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(
                         new List<StandardEnum>() { StandardEnum.Standard802_11n })
                 });
@@ -101,10 +102,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             // Uses StandardBasedVisibilityStateChecker rather than the power-measurement variant,
             // so the power-measurement setting plays no part. It covers 802.11ax and 802.11be and
             // gates Frequency Error CCDF 10% and LTF Size.
-            var omfceVisibilityStateChecker = new VisibilityStateChecker(
+            var axAndBeVisibilityStateChecker = new VisibilityStateChecker(
                 new IStateChecker[]
                 {
-                    measurementeEnabledStateChecker,
+                    measurementEnabledStateChecker,
                     new StandardBasedVisibilityStateChecker(
                         new List<StandardEnum>() { StandardEnum.Standard802_11ax, StandardEnum.Standard802_11be})
                 });
@@ -113,20 +114,20 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             // the second condition. It is shared by PPDU Type, Number of Users, L-SIG Parity Check
             // Status and Guard Interval Type. MCS Index repeats this rule inline with an extra MU
             // condition.
-            var ppduTypeVisibilityStateChecker = new VisibilityStateChecker(
+            var ofdmVisibilityStateChecker = new VisibilityStateChecker(
                 new IStateChecker[]
                 {
-                    measurementeEnabledStateChecker,
+                    measurementEnabledStateChecker,
                     new OFDMAttributesVisibilityStateChecker()
                 });
 
             // Lists the same six standards as the legacy-field composite, but through the plain
             // standard checker, so the power-measurement setting does not affect it. Only PSDU CRC
             // Status uses it.
-            var abgjnaehefefceVisibilityStateChecker = new VisibilityStateChecker(
+            var ofdmStandardsExceptBeVisibilityStateChecker = new VisibilityStateChecker(
                 new IStateChecker[]
                 {
-                    measurementeEnabledStateChecker,
+                    measurementEnabledStateChecker,
                     new StandardBasedVisibilityStateChecker(
                         new List<StandardEnum>() { StandardEnum.Standard802_11ag, StandardEnum.Standard802_11j,
                             StandardEnum.Standard802_11p, StandardEnum.Standard802_11n,
@@ -140,7 +141,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             var unusedToneErrorMarginVisibilityStateChecker = new VisibilityStateChecker(
                 new IStateChecker[]
                 {
-                    measurementeEnabledStateChecker,
+                    measurementEnabledStateChecker,
                     new StandardBasedVisibilityStateChecker(
                         new List<StandardEnum>() { StandardEnum.Standard802_11ax }),
                     new PPDUTypeBasedVisibilityStateChecker(
@@ -169,7 +170,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Composite RMS EVM Mean",
                 AttributeTag.OFDMModAccCompositeRmsEvmMean.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new EVMUnitsChecker(AttributeTag.OFDMModAccEvmUnit.ToString()), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -195,7 +196,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Composite Data RMS EVM Mean",
                 AttributeTag.OFDMModAccCompositeDataRmsEvmMean.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new EVMUnitsChecker(AttributeTag.OFDMModAccEvmUnit.ToString()), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -221,7 +222,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Composite Pilot RMS EVM Mean",
                 AttributeTag.OFDMModAccCompositePilotRmsEvmMean.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new EVMUnitsChecker(AttributeTag.OFDMModAccEvmUnit.ToString()), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -406,7 +407,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "RL-SIG Average Power Mean",
                 AttributeTag.OFDMModAccRlsigAveragePowerMean.ToString(),
                 MeasurementFolder,
-                peVisibilityStateChecker, // state_checker
+                heVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -431,7 +432,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "RL-SIG Peak Power Maximum",
                 AttributeTag.OFDMModAccRlsigPeakPowerMax.ToString(),
                 MeasurementFolder,
-                peVisibilityStateChecker, // state_checker
+                heVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -509,7 +510,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "VHT-SIG-A Average Power Mean",
                 AttributeTag.OFDMModAccVhtsigaAveragePowerMean.ToString(),
                 MeasurementFolder,
-                avgPowerMeasurementResultVisibilityStateChecker, // state_checker
+                vhtVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -534,7 +535,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "VHT-SIG-A Peak Power Maximum",
                 AttributeTag.OFDMModAccVhtsigaPeakPowerMax.ToString(),
                 MeasurementFolder,
-                avgPowerMeasurementResultVisibilityStateChecker, // state_checker
+                vhtVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -561,7 +562,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "HE-SIG-A Average Power Mean",
                 AttributeTag.OFDMModAccHesigaAveragePowerMean.ToString(),
                 MeasurementFolder,
-                peVisibilityStateChecker, // state_checker
+                heVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -586,7 +587,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "HE-SIG-A Peak Power Maximum",
                 AttributeTag.OFDMModAccHesigaPeakPowerMax.ToString(),
                 MeasurementFolder,
-                peVisibilityStateChecker, // state_checker
+                heVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -612,7 +613,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "VHT-SIG-B Average Power Mean",
                 AttributeTag.OFDMModAccVhtsigbAveragePowerMean.ToString(),
                 MeasurementFolder,
-                avgPowerMeasurementResultVisibilityStateChecker, // state_checker
+                vhtVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -637,7 +638,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "VHT-SIG-B Peak Power Maximum",
                 AttributeTag.OFDMModAccVhtsigbPeakPowerMax.ToString(),
                 MeasurementFolder,
-                avgPowerMeasurementResultVisibilityStateChecker, // state_checker
+                vhtVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -668,7 +669,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11ax }),
                         new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.MU }, Visibility.Visible)
                     }), // state_checker
@@ -701,7 +702,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11ax }),
                         new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.MU }, Visibility.Visible)
                     }), // state_checker
@@ -737,7 +738,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11n }),
                         new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.Greenfield }, Visibility.Hidden)
                     }), // state_checker
@@ -770,7 +771,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11n }),
                         new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.Greenfield }, Visibility.Hidden)
                     }), // state_checker
@@ -804,7 +805,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11n }),
                         new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.Greenfield }, Visibility.Visible)
                     }), // state_checker
@@ -837,7 +838,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11n }),
                         new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.Greenfield }, Visibility.Visible)
                     }), // state_checker
@@ -866,7 +867,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "VHT-STF Average Power Mean",
                 AttributeTag.OFDMModAccVhtstfAveragePowerMean.ToString(),
                 MeasurementFolder,
-                avgPowerMeasurementResultVisibilityStateChecker, // state_checker
+                vhtVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -891,7 +892,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "VHT-STF Peak Power Maximum",
                 AttributeTag.OFDMModAccVhtstfPeakPowerMax.ToString(),
                 MeasurementFolder,
-                avgPowerMeasurementResultVisibilityStateChecker, // state_checker
+                vhtVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -917,7 +918,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "HE-STF Average Power Mean",
                 AttributeTag.OFDMModAccHestfAveragePowerMean.ToString(),
                 MeasurementFolder,
-                peVisibilityStateChecker, // state_checker
+                heVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -942,7 +943,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "HE-STF Peak Power Maximum",
                 AttributeTag.OFDMModAccHestfPeakPowerMax.ToString(),
                 MeasurementFolder,
-                peVisibilityStateChecker, // state_checker
+                heVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1070,7 +1071,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "VHT-LTF Average Power Mean",
                 AttributeTag.OFDMModAccVhtltfAveragePowerMean.ToString(),
                 MeasurementFolder,
-                avgPowerMeasurementResultVisibilityStateChecker, // state_checker
+                vhtVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1095,7 +1096,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "VHT-LTF Peak Power Maximum",
                 AttributeTag.OFDMModAccVhtltfPeakPowerMax.ToString(),
                 MeasurementFolder,
-                avgPowerMeasurementResultVisibilityStateChecker, // state_checker
+                vhtVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1121,7 +1122,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "HE-LTF Average Power Mean",
                 AttributeTag.OFDMModAccHeltfAveragePowerMean.ToString(),
                 MeasurementFolder,
-                peVisibilityStateChecker, // state_checker
+                heVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1146,7 +1147,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "HE-LTF Peak Power Maximum",
                 AttributeTag.OFDMModAccHeltfPeakPowerMax.ToString(),
                 MeasurementFolder,
-                peVisibilityStateChecker, // state_checker
+                heVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1155,8 +1156,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new LogUnitsFormatter(), // formatting_mode
                 true));
 
-            // The Data and PPDU power pairs use enabledVisibilityStateChecker, which carries no
-            // standard list, unlike every other per-field power.
+            // The Data and PPDU power pairs use powerMeasurementEnabledVisibilityStateChecker, which
+            // carries no standard list, unlike every other per-field power.
             attributes.Add(AttributeFactory.CreateDoubleAttribute(
                 AttributeAccess.ReadOnly,
                 UpdateBehavior.Measurement,
@@ -1173,7 +1174,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Data Average Power Mean",
                 AttributeTag.OFDMModAccDataAveragePowerMean.ToString(),
                 MeasurementFolder,
-                enabledVisibilityStateChecker, // state_checker
+                powerMeasurementEnabledVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1198,7 +1199,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Data Peak Power Maximum",
                 AttributeTag.OFDMModAccDataPeakPowerMax.ToString(),
                 MeasurementFolder,
-                enabledVisibilityStateChecker, // state_checker
+                powerMeasurementEnabledVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1224,7 +1225,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "PE Average Power Mean",
                 AttributeTag.OFDMModAccPeAveragePowerMean.ToString(),
                 MeasurementFolder,
-                peVisibilityStateChecker, // state_checker
+                heVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1249,7 +1250,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "PE Peak Power Maximum",
                 AttributeTag.OFDMModAccPePeakPowerMax.ToString(),
                 MeasurementFolder,
-                peVisibilityStateChecker, // state_checker
+                heVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1276,7 +1277,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "PPDU Average Power Mean",
                 AttributeTag.OFDMModAccPpduAveragePowerMean.ToString(),
                 MeasurementFolder,
-                enabledVisibilityStateChecker, // state_checker
+                powerMeasurementEnabledVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1301,7 +1302,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "PPDU Peak Power Maximum",
                 AttributeTag.OFDMModAccPpduPeakPowerMax.ToString(),
                 MeasurementFolder,
-                enabledVisibilityStateChecker, // state_checker
+                powerMeasurementEnabledVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1330,7 +1331,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Margin",
                 AttributeTag.OFDMModAccMargin.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Decibel), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1360,12 +1361,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Margin Subcarrier Index",
                 AttributeTag.OFDMModAccMarginSubcarrierIndex.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 0, // default value
                 new DefaultMetricUnitsChecker(Units.Unknown), // units_checker
                 new DefaultIntegerRangeChecker( // range_checker
-                    lower_bound: -2147483648,
-                    upper_bound: 2147483647),
+                    lower_bound: int.MinValue,
+                    upper_bound: int.MaxValue),
                 true));
 
             // Unlike Margin, this result has no stream index. It is shown only for 802.11ax
@@ -1417,8 +1418,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 0, // default value
                 new DefaultMetricUnitsChecker(Units.Unknown), // units_checker
                 new DefaultIntegerRangeChecker( // range_checker
-                    lower_bound: -2147483648,
-                    upper_bound: 2147483647),
+                    lower_bound: int.MinValue,
+                    upper_bound: int.MaxValue),
                 true));
 
             // One count per signal and result. Like the other integer results, it defaults to 0
@@ -1437,12 +1438,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Number of Symbols Used",
                 AttributeTag.OFDMModAccNumberOfSymbolsUsed.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 0, // default value
                 new DefaultMetricUnitsChecker(Units.Unknown), // units_checker
                 new DefaultIntegerRangeChecker( // range_checker
-                    lower_bound: -2147483648,
-                    upper_bound: 2147483647),
+                    lower_bound: int.MinValue,
+                    upper_bound: int.MaxValue),
                 true));
 
             // Two-entry table: 0 is "False" and 1 is "True", and the default 0 reads as "False".
@@ -1461,7 +1462,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Noise Compensation Applied",
                 AttributeTag.OFDMModAccNoiseCompensationApplied.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 new Dictionary<long, String>()
                 {
                     { 0, "False"},
@@ -1489,7 +1490,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Frequency Error Mean",
                 AttributeTag.OFDMModAccFrequencyErrorMean.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Hertz), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1499,7 +1500,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 true));
 
             // Unlike Frequency Error Mean, this is restricted to 802.11ax and 802.11be through the
-            // shared omfce composite.
+            // shared axAndBeVisibilityStateChecker.
             attributes.Add(AttributeFactory.CreateDoubleAttribute(
                 AttributeAccess.ReadOnly,
                 UpdateBehavior.Measurement,
@@ -1515,7 +1516,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Frequency Error CCDF 10%",
                 AttributeTag.OFDMModAccFrequencyErrorCcdf10Percentile.ToString(),
                 MeasurementFolder,
-                omfceVisibilityStateChecker, // state_checker
+                axAndBeVisibilityStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Hertz), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1541,7 +1542,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Symbol Clock Error Mean",
                 AttributeTag.OFDMModAccSymbolClockErrorMean.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.PartsPerMillion), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1570,7 +1571,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Relative I/Q Origin Offset Mean",
                 AttributeTag.OFDMModAccRelativeIqOriginOffsetMean.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Decibel), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1595,7 +1596,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Absolute I/Q Origin Offset Mean",
                 AttributeTag.OFDMModAccIqOriginOffsetMean.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Dbm), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1620,7 +1621,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "I/Q Gain Imbalance Mean",
                 AttributeTag.OFDMModAccIqGainImbalanceMean.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Decibel), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1647,7 +1648,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "I/Q Quadrature Error Mean",
                 AttributeTag.OFDMModAccIqQuadratureErrorMean.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Degrees), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1673,7 +1674,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "I/Q Timing Skew Mean",
                 AttributeTag.OFDMModAccIqTimingSkewMean.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Seconds), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1698,7 +1699,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "RMS Common Phase Error Mean",
                 AttributeTag.OFDMModAccRmsCommonPhaseErrorMean.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Degrees), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1726,7 +1727,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "RMS Common Pilot Error Mean",
                 AttributeTag.OFDMModAccRmsCommonPilotErrorMean.ToString(),
                 MeasurementFolder,
-                measurementeEnabledStateChecker, // state_checker
+                measurementEnabledStateChecker, // state_checker
                 Double.NaN, // default value
                 new DefaultMetricUnitsChecker(Units.Percent), // units_checker
                 new DefaultDoubleRangeChecker( // range_checker
@@ -1754,7 +1755,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "PPDU Type",
                 AttributeTag.OFDMModAccPpduType.ToString(),
                 MeasurementFolder,
-                ppduTypeVisibilityStateChecker, // state_checker
+                ofdmVisibilityStateChecker, // state_checker
                 new Dictionary<long, String>()
                 {
                     { 0, "Non-HT"},
@@ -1785,12 +1786,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Number of Users",
                 AttributeTag.OFDMModAccNumberOfUsers.ToString(),
                 MeasurementFolder,
-                ppduTypeVisibilityStateChecker, // state_checker
+                ofdmVisibilityStateChecker, // state_checker
                 0, // default value
                 new DefaultMetricUnitsChecker(Units.Unknown), // units_checker
                 new DefaultIntegerRangeChecker( // range_checker
-                    lower_bound: -2147483648,
-                    upper_bound: 2147483647),
+                    lower_bound: int.MinValue,
+                    upper_bound: int.MaxValue),
                 true));
 
             // Shown for 802.11ax except for MU and SU packets (both listed with
@@ -1814,15 +1815,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new StandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11ax }),
                         new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.MU, PPDUTypeEnum.SU }, Visibility.Hidden)
                     }), // state_checker
                 0, // default value
                 new DefaultMetricUnitsChecker(Units.Unknown), // units_checker
                 new DefaultIntegerRangeChecker( // range_checker
-                    lower_bound: -2147483648,
-                    upper_bound: 2147483647),
+                    lower_bound: int.MinValue,
+                    upper_bound: int.MaxValue),
                 true));
 
             // Same composite as RU Offset, built a second time inline; change the two together.
@@ -1844,18 +1845,18 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new StandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11ax }),
                         new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.MU, PPDUTypeEnum.SU }, Visibility.Hidden)
                     }), // state_checker
                 0, // default value
                 new DefaultMetricUnitsChecker(Units.Unknown), // units_checker
                 new DefaultIntegerRangeChecker( // range_checker
-                    lower_bound: -2147483648,
-                    upper_bound: 2147483647),
+                    lower_bound: int.MinValue,
+                    upper_bound: int.MaxValue),
                 true));
 
-            // Keeps the OFDMAttributesVisibilityStateChecker rule of the shared PPDU composite and
+            // Keeps the OFDMAttributesVisibilityStateChecker rule of the shared OFDM composite and
             // adds an MU condition with Visibility.Hidden. The result is per user but hidden for
             // MU packets.
             attributes.Add(AttributeFactory.CreateIntegerAttribute(
@@ -1876,15 +1877,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new OFDMAttributesVisibilityStateChecker(),
                         new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.MU }, Visibility.Hidden)
                     }), // state_checker
                 0, // default value
                 new DefaultMetricUnitsChecker(Units.Unknown), // units_checker
                 new DefaultIntegerRangeChecker( // range_checker
-                    lower_bound: -2147483648,
-                    upper_bound: 2147483647),
+                    lower_bound: int.MinValue,
+                    upper_bound: int.MaxValue),
                 true));
 
             // Covers 802.11n, 802.11ac and 802.11ax only, and is hidden for MU packets, like MCS
@@ -1907,15 +1908,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new StandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11n, StandardEnum.Standard802_11ac, StandardEnum.Standard802_11ax }),
                         new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.MU }, Visibility.Hidden)
                     }), // state_checker
                 0, // default value
                 new DefaultMetricUnitsChecker(Units.Unknown), // units_checker
                 new DefaultIntegerRangeChecker( // range_checker
-                    lower_bound: -2147483648,
-                    upper_bound: 2147483647),
+                    lower_bound: int.MinValue,
+                    upper_bound: int.MaxValue),
                 true));
 
             // The table maps -1 to "Not Applicable", 0 to "Fail" and 1 to "Pass", and the default
@@ -1934,7 +1935,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "L-SIG Parity Check Status",
                 AttributeTag.OFDMModAccLsigParityCheckStatus.ToString(),
                 MeasurementFolder,
-                ppduTypeVisibilityStateChecker, // state_checker
+                ofdmVisibilityStateChecker, // state_checker
                 new Dictionary<long, String>()
                 {
                     { -1, "Not Applicable"},
@@ -1964,7 +1965,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new StandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11n, StandardEnum.Standard802_11ac, StandardEnum.Standard802_11ax })
                     }), // state_checker
                 new Dictionary<long, String>()
@@ -1995,7 +1996,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new StandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11ac, StandardEnum.Standard802_11ax })
                     }), // state_checker
                 new Dictionary<long, String>()
@@ -2009,7 +2010,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 false)); // cache_value
 
             // This table has no -1 entry, only Fail and Pass. It is visible for the six standards
-            // in abgjnaehefefceVisibilityStateChecker, which excludes 802.11be.
+            // in ofdmStandardsExceptBeVisibilityStateChecker, which excludes 802.11be.
             attributes.Add(AttributeFactory.CreateEnumAttribute<long>(
                 AttributeAccess.ReadOnly,
                 UpdateBehavior.Measurement,
@@ -2024,7 +2025,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "PSDU CRC Status",
                 AttributeTag.OFDMModAccPsduCrcStatus.ToString(),
                 MeasurementFolder,
-                abgjnaehefefceVisibilityStateChecker, // state_checker
+                ofdmStandardsExceptBeVisibilityStateChecker, // state_checker
                 new Dictionary<long, String>()
                 {
                     { 0, "Fail"},
@@ -2053,7 +2054,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new StandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11be })
                     }), // state_checker
                 new Dictionary<long, String>()
@@ -2084,7 +2085,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new StandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11be })
                     }), // state_checker
                 new Dictionary<long, String>()
@@ -2117,15 +2118,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 new VisibilityStateChecker(
                     new IStateChecker[]
                     {
-                        measurementeEnabledStateChecker,
+                        measurementEnabledStateChecker,
                         new StandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.Standard802_11ax }),
                         new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAccPpduType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.MU }, Visibility.Visible)
                     }), // state_checker
                 0, // default value
                 new DefaultMetricUnitsChecker(Units.Unknown), // units_checker
                 new DefaultIntegerRangeChecker( // range_checker
-                    lower_bound: -2147483648,
-                    upper_bound: 2147483647),
+                    lower_bound: int.MinValue,
+                    upper_bound: int.MaxValue),
                 true));
 
             // Three codes: 0 is "1/4", 1 is "1/8" and 2 is "1/16", and the default 0 reads as
@@ -2144,7 +2145,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "Guard Interval Type",
                 AttributeTag.OFDMModAccGuardIntervalType.ToString(),
                 MeasurementFolder,
-                ppduTypeVisibilityStateChecker, // state_checker
+                ofdmVisibilityStateChecker, // state_checker
                 new Dictionary<long, String>()
                 {
                     { 0, "1/4"},
@@ -2171,7 +2172,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 "LTF Size",
                 AttributeTag.OFDMModAccLtfSize.ToString(),
                 MeasurementFolder,
-                omfceVisibilityStateChecker, // state_checker
+                axAndBeVisibilityStateChecker, // state_checker
                 new Dictionary<long, String>()
                 {
                     { -1, "Not Applicable"},
