@@ -217,7 +217,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             var resultsCollections = MeasurementResultsCollections.CreateResultsCollections();
             // Must run before UpdateResultsAvailability, which iterates this field and would throw
             // on null otherwise.
-            resultBasedCheckStateCollectionIndexAttributes = resultBasedCheckStateCollectionIndexTags.Select(Tag => RFmx.RFSigAn.AttributeUtility.GetRepeatedAttributesCollectionFromIndexTag(resultsCollections, Tag)).ToArray();
+            resultBasedCheckStateCollectionIndexAttributes = resultBasedCheckStateCollectionIndexTags.Select(tag => RFmx.RFSigAn.AttributeUtility.GetRepeatedAttributesCollectionFromIndexTag(resultsCollections, tag)).ToArray();
             return resultsCollections;
         }
 

@@ -36,7 +36,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 					"WLANResult",
 					0
 				}
-			}, isCoercible: true, isSetableAfterCommit: true, "Number of Users", AttributeTag.OFDMModAccNumberOfUsers.ToString(), UserMeasurementFolder, stateChecker, 0L, new DefaultMetricUnitsChecker(Units.None), new global::NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Range(0L, 2147483647L), true), AttributeFactory.CreateEnumAttribute(AttributeAccess.Read, UpdateBehavior.ConfigureListDependent, 0, new Dictionary<string, int> { 
+			}, isCoercible: true, isSetableAfterCommit: true, "Number of Users", AttributeTag.OFDMModAccNumberOfUsers.ToString(), UserMeasurementFolder, stateChecker, 0L, new DefaultMetricUnitsChecker(Units.None), new global::NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Range(0L, int.MaxValue), true), AttributeFactory.CreateEnumAttribute(AttributeAccess.Read, UpdateBehavior.ConfigureListDependent, 0, new Dictionary<string, int> { 
 			{
 				"WLANSignal",
 				0

@@ -37,22 +37,22 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         /// </summary>
         private static readonly List<(string, string)> Tier2TagsWithAutoSwitch = new List<(string, string)>
         {
-           ((AttributeTag.CarrierFrequency).ToString(), (AttributeTag.CarrierFrequencyAuto).ToString()),
-           ((AttributeTag.ChannelBandwidth).ToString(), (AttributeTag.ChannelBandwidthAuto).ToString()),
-           ((AttributeTag.OversamplingRatio).ToString(), (AttributeTag.OversamplingRatioAuto).ToString()),
-           ((AttributeTag.PowerOnSampleCount).ToString(), (AttributeTag.PowerOnSampleCountAuto).ToString()),
-           ((AttributeTag.PowerOffSampleCount).ToString(), (AttributeTag.PowerOffSampleCountAuto).ToString())
+           (AttributeTag.CarrierFrequency.ToString(), AttributeTag.CarrierFrequencyAuto.ToString()),
+           (AttributeTag.ChannelBandwidth.ToString(), AttributeTag.ChannelBandwidthAuto.ToString()),
+           (AttributeTag.OversamplingRatio.ToString(), AttributeTag.OversamplingRatioAuto.ToString()),
+           (AttributeTag.PowerOnSampleCount.ToString(), AttributeTag.PowerOnSampleCountAuto.ToString()),
+           (AttributeTag.PowerOffSampleCount.ToString(), AttributeTag.PowerOffSampleCountAuto.ToString())
         };
 
         private static readonly List<string> Tier2Tags = new List<string>
         {
-            (AttributeTag.SymbolSet).ToString(),
-            (AttributeTag.AllowedPowerOnRampIntervalMode).ToString(),
-            (AttributeTag.PowerOnRampDuration).ToString(),
-            (AttributeTag.AutoDetectPowerOffRampInterval).ToString(),
-            (AttributeTag.RangeMode).ToString(),
-            (AttributeTag.SpectralFlatnessCondition).ToString(),
-            (AttributeTag.ExcludedSubcarrierLocationsForSpectralFlatness).ToString()
+            AttributeTag.SymbolSet.ToString(),
+            AttributeTag.AllowedPowerOnRampIntervalMode.ToString(),
+            AttributeTag.PowerOnRampDuration.ToString(),
+            AttributeTag.AutoDetectPowerOffRampInterval.ToString(),
+            AttributeTag.RangeMode.ToString(),
+            AttributeTag.SpectralFlatnessCondition.ToString(),
+            AttributeTag.ExcludedSubcarrierLocationsForSpectralFlatness.ToString()
         };
 
         private static readonly AttributeTag[] Tier2ChannelEstimationFilterTags = new AttributeTag[]
@@ -91,8 +91,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         /// </summary>
         private static readonly string[] PowerMeasurementConfigTags =
         {
-            (AttributeTag.OFDMModAccGateStartTime.ToString()),
-            (AttributeTag.OFDMModAccGateStopTime.ToString())
+            AttributeTag.OFDMModAccGateStartTime.ToString(),
+            AttributeTag.OFDMModAccGateStopTime.ToString()
         };
 
         private static readonly AttributeTag[] Tier2IQImpairmentsConfigTags = new AttributeTag[]
@@ -133,7 +133,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         /// </summary>
         private static readonly string[] Tier2MultiPointNoiseCalibrationArrayAttributeTags =
         {
-            (AttributeTag.NoiseCalibrationPointFilesPublic.ToString())
+            AttributeTag.NoiseCalibrationPointFilesPublic.ToString()
         };
 
         private static readonly AttributeTag[] Tier2MultiPointNoiseCalibrationTagsAfterArrayAttributes = new AttributeTag[]
@@ -231,7 +231,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 
             // Column parameters come from the array attribute tags, looked up in the same
             // attribute dictionary as the other controls.
-            var columnsMetadata = ListModeControlColumnParametersFactory.CreateListModeControlColumnParameters(Tier2MultiPointNoiseCalibrationArrayAttributeTags.Select(x => x.ToString()), attributeDictionary);
+            var columnsMetadata = ListModeControlColumnParametersFactory.CreateListModeControlColumnParameters(Tier2MultiPointNoiseCalibrationArrayAttributeTags, attributeDictionary);
             noiseCalConfigGroupContents.AddRange(tierTwoSettingsPanelBuilder.CreateListModeControlViewModelAttributes(columnsMetadata));
 
             noiseCalConfigGroupContents.AddRange(tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags(

@@ -11,7 +11,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc
     [ExportMeasurementFactory("OFDMModAcc", "Wlan")]
     public sealed class MeasurementFactory : IMeasurementFactory
     {
-        #region IMeasurementPluginInterade
+        #region IMeasurementFactory
 
         /// <summary>
         /// Returns the name of the measurement.
